@@ -43,9 +43,9 @@ namespace Draleno.LinkPreview.Client.Services
                 if (raw.IsSuccessStatusCode)
                     return await raw.Content.ReadAsStringAsync();
 
-                // The retry keeps only scheme and host, so port, path and query are dropped, and
-                // its body is returned whatever its status.
-                var retryUrl = new Uri($"{uri.Scheme}://{uri.Host}");
+                // The retry asks the site's root: scheme, host and port are kept, path and query
+                // dropped, and its body is returned whatever its status.
+                var retryUrl = new Uri($"{uri.Scheme}://{uri.Authority}");
                 var result = await _client.GetAsync(retryUrl);
                 return await result.Content.ReadAsStringAsync();
             }

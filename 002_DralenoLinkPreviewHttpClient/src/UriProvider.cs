@@ -13,14 +13,14 @@ namespace Draleno.LinkPreview.HttpClient
 
         public Uri GetLinkPreviewUri(string link)
         {
-            // ServiceUri gets a slash appended, so one that already ends in a slash produces a
-            // double slash.
-            return new Uri($"{_configuration.ServiceUri}/api/preview?url={link}");
+            // ServiceUri's trailing slash is trimmed, so the path gets one slash; the link is
+            // escaped, so its own query stays whole.
+            return new Uri($"{_configuration.ServiceUri.ToString().TrimEnd('/')}/api/preview?url={Uri.EscapeDataString(link)}");
         }
 
         public Uri GetImageUri(Guid imageId)
         {
-            return new Uri($"{_configuration.ServiceUri}/api/image/{imageId}");
+            return new Uri($"{_configuration.ServiceUri.ToString().TrimEnd('/')}/api/image/{imageId}");
         }
     }
 }
