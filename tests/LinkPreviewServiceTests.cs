@@ -1,6 +1,7 @@
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
+using Draleno.LinkPreview.Example;
 using Draleno.LinkPreview.HttpClient;
 using Xunit;
 using HttpService = Draleno.LinkPreview.HttpClient.HttpService;
@@ -9,17 +10,12 @@ namespace Draleno.LinkPreview.Tests
 {
     public class LinkPreviewServiceTests
     {
-        private class Configuration : ILinkPreviewConfiguration
-        {
-            public Uri ServiceUri { get; set; }
-        }
-
         /// <summary>
         /// Joins the classes as the example does, against a server standing in for the service.
         /// </summary>
         private static async Task<LinkPreviewResultModel> GetLinkPreview(LoopbackServer server, string link)
         {
-            var uriProvider = new UriProvider(new Configuration { ServiceUri = server.Uri });
+            var uriProvider = new UriProvider(new LinkPreviewConfiguration(server.Uri));
             using (var httpService = new HttpService())
             {
                 var service = new LinkPreviewService(new LinkPreviewDataProvider(httpService, uriProvider), uriProvider);
