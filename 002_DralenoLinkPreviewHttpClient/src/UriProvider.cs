@@ -11,16 +11,20 @@ namespace Draleno.LinkPreview.HttpClient
             _configuration = configuration;
         }
 
+        /// <summary>
+        /// ServiceUri without its trailing slash, so each path appended to it gets one slash.
+        /// </summary>
+        private string ServiceRoot => _configuration.ServiceUri.ToString().TrimEnd('/');
+
         public Uri GetLinkPreviewUri(string link)
         {
-            // ServiceUri's trailing slash is trimmed, so the path gets one slash; the link is
-            // escaped, so its own query stays whole.
-            return new Uri($"{_configuration.ServiceUri.ToString().TrimEnd('/')}/api/preview?url={Uri.EscapeDataString(link)}");
+            // The link is escaped, so its own query stays whole.
+            return new Uri($"{ServiceRoot}/api/preview?url={Uri.EscapeDataString(link)}");
         }
 
         public Uri GetImageUri(Guid imageId)
         {
-            return new Uri($"{_configuration.ServiceUri.ToString().TrimEnd('/')}/api/image/{imageId}");
+            return new Uri($"{ServiceRoot}/api/image/{imageId}");
         }
     }
 }
