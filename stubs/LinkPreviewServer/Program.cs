@@ -1,6 +1,6 @@
 // Stand-in for the link-preview web service, which can't be had here. It answers the two
-// addresses that UriProvider builds, doing the work with 001's HttpService and keeping the
-// images it downloads in memory.
+// addresses that UriProvider builds, doing the work with Draleno.LinkPreview.Client's
+// HttpService and keeping the images it downloads in memory.
 using System;
 using System.Collections.Concurrent;
 using System.Net;
