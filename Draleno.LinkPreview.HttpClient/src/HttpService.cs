@@ -1,10 +1,8 @@
 using System;
 using System.Net;
-using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Runtime.ExceptionServices;
 using System.Threading.Tasks;
-using Draleno.LinkPreview.Client;
 using Draleno.LinkPreview.Client.Helpers;
 
 namespace Draleno.LinkPreview.HttpClient

@@ -1,5 +1,4 @@
 using System;
-using Draleno.LinkPreview.Client;
 
 namespace Draleno.LinkPreview.HttpClient
 {
